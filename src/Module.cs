@@ -54,9 +54,10 @@ namespace SeltaRio.Security.Shim
         public void Init(HttpApplication app)
         {
             // The configuration is loaded here so that it is already in application state before
-            // the first response is sent.
-            app.PreSendRequestHeaders += module_PreSendRequestHeaders;
+            // the first response is sent. The handler is added after it, so that a configuration
+            // that fails to load is answered with the host's error page.
             getConfiguration(app.Context);
+            app.PreSendRequestHeaders += module_PreSendRequestHeaders;
         }
 
         private void module_PreSendRequestHeaders(object sender, EventArgs e)
