@@ -14,7 +14,7 @@ trap 'kill "${pids[@]}" 2>/dev/null; wait; rm -rf "$tmp"' EXIT
 trap 'exit 0' INT TERM
 fastcgi-mono-server4 --applications="/:$site" --socket=unix --filename="$tmp/fcgi.sock" &
 pids+=($!)
-while [ ! -S "$tmp/fcgi.sock" ]; do sleep 0.2; done
+while [ ! -S "$tmp/fcgi.sock" ]; do kill -0 "${pids[0]}" || exit 1; sleep 0.2; done
 cat > "$tmp/nginx.conf" <<CONF
 $([ "$(id -u)" = 0 ] && echo 'user root;')
 daemon off;
