@@ -457,7 +457,7 @@ namespace SeltaRio.Security.Shim
         private string getHstsHeaderValue(StrictTransportSecurityElement e, HttpContext context)
         {
             // The HSTS value is computed once per application. For example, a MaxAge of 31536000
-            // with IncludeSubDomains gives "<max-age name>=31536000; <includeSubDomains name>".
+            // with IncludeSubDomains gives "max-age=31536000; includeSubDomains".
             if (context.Application[HSTS_VALUE_KEY] == null)
             {
                 string value = string.Format("{0}={1}", HeaderValues.HstsMaxAge, e.MaxAge);
